@@ -1,0 +1,37 @@
+/// <summary>
+/// Numbers are explicit; add new names at the end so existing values keep their meaning.
+/// </summary>
+public enum SoundName
+{
+    drop = 0,
+    foam = 1,
+    water = 2,
+    flour = 3,
+    mixing = 4,
+    movein = 5,
+    moveout = 6,
+    colSound = 7,
+    drag = 8,
+    falling = 9,
+    doneTask = 10,
+    hellojacob = 11,
+    hiemly = 12,
+    welcomehome = 13,
+    whathapeng = 14,
+    bored = 15,
+    whatuwant = 16,
+    fun = 17,
+    letplay = 18,
+    okgreatidea = 19,
+    straching = 20,
+    move1 = 21,
+    move2 = 22,
+    horse = 23,
+    click = 24,
+    strechSlime = 25,
+    slimehit = 26,
+    blastpart = 27,
+    levelcomplted = 28,
+    levelcomplted1 = 29,
+    shopingcart = 30,
+}
