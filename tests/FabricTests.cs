@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using Fabric.Internal.Editor.Net;
 using Xunit;
 
-[Collection("world")]
 public class FabricTests
 {
     static readonly string[] Names = { "DigiCertHighAssuranceEVRootCA", "GeoTrustGlobalCA", "GlobalSignRootCAR2" };
