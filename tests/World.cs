@@ -25,33 +25,27 @@ static class World
         sound = Make<SoundManager>("SoundManager", s =>
         {
             s.sounds = Enum.GetNames(typeof(SoundName)).Select(n => AudioClip.Create(n, 44100, 1, 44100, false)).ToArray();
-            s.src1 = s.gameObject.AddComponent<AudioSource>();
-            s.src2 = s.gameObject.AddComponent<AudioSource>();
-            s.src3 = s.gameObject.AddComponent<AudioSource>();
-            s.src4 = s.gameObject.AddComponent<AudioSource>();
-            s.src5 = s.gameObject.AddComponent<AudioSource>();
-            s.defaultsrc = s.gameObject.AddComponent<AudioSource>();
-            s.srcloop = s.gameObject.AddComponent<AudioSource>();
+            var src = Enumerable.Range(0, 7).Select(i => s.gameObject.AddComponent<AudioSource>()).ToArray();
+            (s.src1, s.src2, s.src3, s.src4, s.src5, s.defaultsrc, s.srcloop) = (src[0], src[1], src[2], src[3], src[4], src[5], src[6]);
         });
         particles = Make<ParticlesController>("Particles", p =>
         {
-            p.clickParticle = Child(p.transform, "click");
-            p.ColParticles = Child(p.transform, "collision");
-            p.taskDone = Child(p.transform, "taskDone");
+            p.clickParticle = Child("click", default, p.transform);
+            p.ColParticles = Child("collision", default, p.transform);
+            p.taskDone = Child("taskDone", default, p.transform);
             for (int i = 0; i < 2; i++)
             {
-                Child(p.ColParticles.transform, "burst" + i).SetActive(false);
-                Child(p.taskDone.transform, "done" + i).SetActive(false);
+                Hidden("burst" + i, p.ColParticles.transform);
+                Hidden("done" + i, p.taskDone.transform);
             }
         });
         Engine.Frame();
     }
 
     // Built inactive, set as a scene would, then activated, so OnEnable sees the fields.
-    public static T Make<T>(string name, Action<T> set = null, Transform parent = null) where T : Component, new()
+    public static T Make<T>(string name, Action<T> set = null) where T : Component, new()
     {
         var o = new GameObject(name);
-        o.transform.parent = parent;
         o.SetActive(false);
         T component = o.AddComponent<T>();
         set?.Invoke(component);
@@ -59,7 +53,7 @@ static class World
         return component;
     }
 
-    public static GameObject Child(Transform parent, string name, Vector3 at = default)
+    public static GameObject Child(string name, Vector3 at = default, Transform parent = null)
     {
         var o = new GameObject(name);
         o.transform.parent = parent;
@@ -67,10 +61,17 @@ static class World
         return o;
     }
 
+    public static GameObject Hidden(string name, Transform parent = null)
+    {
+        GameObject o = Child(name, default, parent);
+        o.SetActive(false);
+        return o;
+    }
+
     // An item a finger can drag: a sprite, a box and Draging.
     public static GameObject Item(string name, Vector3 at, Transform parent = null)
     {
-        GameObject o = Child(parent, name, at);
+        GameObject o = Child(name, at, parent);
         o.AddComponent<SpriteRenderer>();
         o.AddComponent<BoxCollider2D>();
         o.AddComponent<Draging>().spriteToChange = new Sprite[0];
@@ -91,6 +92,16 @@ static class World
         Touch(TouchPhase.Began, from);
         Touch(TouchPhase.Moved, to);
         Touch(TouchPhase.Ended, to);
+    }
+
+    public static Vector3 At(float x, float y)
+    {
+        return new Vector3(x, y, 0);
+    }
+
+    public static int Active(GameObject parent)
+    {
+        return Enumerable.Range(0, parent.transform.childCount).Count(i => parent.transform.GetChild(i).gameObject.activeSelf);
     }
 
     public static string[] Playing()
