@@ -192,7 +192,7 @@ public class MakingTests
     {
         New();
         var events = Make<FunctionEvents>("events");
-        var sound = Make<SOUNDBTN>("sound", s => (s.soundOffBtn, s.soundOnBtn) = (Child("off"), Child("on")));
+        var sound = Make<SOUNDBTN>("sound");
         GameObject closed = Child("closed");
         ButtonClicked Button(float x, Component target, string message)
         {
@@ -202,8 +202,7 @@ public class MakingTests
         }
         ButtonClicked first = Button(-6, events, "SelectionAnim");
         (first.IntParameter, Button(-3, events, "CloseGameObject").GameObjPar) = (2, closed);
-        Button(0, sound, "SoundOff");
-        Button(3, sound, "SoundOn");
+        (sound.soundOnBtn, sound.soundOffBtn) = (Button(0, sound, "SoundOff").gameObject, Button(0, sound, "SoundOn").gameObject);
         Engine.Frame();
 
         Touch(Began, At(-6, 0));
@@ -212,10 +211,11 @@ public class MakingTests
         Assert.Equal(1f, first.transform.localScale.x);
         Touch(Began, At(-3, 0));
         Assert.False(closed.activeSelf);
-        Touch(Began, At(0, 0));
-        Assert.Equal((0f, true, false), (AudioListener.volume, sound.soundOffBtn.activeSelf, sound.soundOnBtn.activeSelf));
-        Touch(Began, At(3, 0));
-        Assert.Equal((1f, false, true), (AudioListener.volume, sound.soundOffBtn.activeSelf, sound.soundOnBtn.activeSelf));
+        for (int tap = 0; tap < 3; tap++)
+        {
+            Touch(Began, At(0, 0));
+        }
+        Assert.Equal((0f, 0, true, false), (AudioListener.volume, SOUNDBTN.val, sound.soundOffBtn.activeSelf, sound.soundOnBtn.activeSelf));
         Assert.Contains("click", Playing());
     }
 }

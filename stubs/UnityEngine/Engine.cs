@@ -29,9 +29,10 @@ namespace UnityEngine
                     Send(behaviour, "Start", new object[0]);
                 }
             }
-            foreach (MonoBehaviour behaviour in behaviours)
+            // Only those running as the pass begins; one switched on during it updates next frame.
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => Runs(b) && b.started).ToArray())
             {
-                if (Runs(behaviour) && behaviour.started)
+                if (Runs(behaviour))
                 {
                     Send(behaviour, "Update", new object[0]);
                 }
