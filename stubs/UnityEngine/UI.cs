@@ -8,7 +8,6 @@ namespace UnityEngine.UI
 
     public class Text : Behaviour
     {
-        public string text;
     }
 
     public class CanvasScaler : Behaviour
