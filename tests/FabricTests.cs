@@ -111,6 +111,8 @@ public class FabricTests
             Assert.Null(Get("api.fabric.io", port));
             leaf = Certificate("example.test", root);
             Assert.Equal(("ok", null), (Get("example.test", port), Get("other.test", port)));
+            leaf = Certificate("*.google-analytics.com");
+            Assert.Null(Get("ssl.google-analytics.com", port));
             Assert.Throws<IOException>(() => Validator.MakeRequest<int>(() => throw new IOException()));
             Assert.Null(ServicePointManager.ServerCertificateValidationCallback);
         }

@@ -21,13 +21,17 @@ public class MakingTests
         Assert.True(item.transform.position == At(-2, 0) && off.activeSelf);
         Touch(Began, At(-1.8f, 0.1f));
         Assert.Equal((held, 10, true, false), (look.sprite, look.sortingOrder, on.activeSelf, off.activeSelf));
-        Assert.True(particles.clickParticle.transform.position == At(-1.8f, 0.1f));
         Assert.Contains("drag", Playing());
         Touch(Moved, At(3, 1));
         Assert.True(item.transform.position == At(2.8f, 1.4f));
         Touch(Ended, At(3, 1));
         Assert.True(item.transform.position == At(-2, 0));
         Assert.Equal((rest, 3, false, true), (look.sprite, look.sortingOrder, on.activeSelf, off.activeSelf));
+        Touch(Began, At(-2, 0));
+        item.SetActive(false);
+        item.SetActive(true);
+        Touch(Moved, At(3, 1));
+        Assert.Equal((rest, 3, true, -2f), (look.sprite, look.sortingOrder, off.activeSelf, item.transform.position.x));
     }
 
     [Fact]

@@ -98,14 +98,14 @@ namespace Fabric.Internal.Editor.Net
                 return false;
             }
 
-            // Do not validate the chain for certain hosts due to known issues on other platforms. We still 
-            // need to check that the request host matches the commonName above though! We're trusting that
-            // a target CN is.
+            // Do not build the chain against the packaged roots for certain hosts due to known issues on
+            // other platforms. We still need the request host to match the commonName above, and the
+            // platform's own checks to pass.
             try
             {
                 if (SkipChainValidationCommonNames.Contains(requestHost))
                 {
-                    return true;
+                    return errors == SslPolicyErrors.None;
                 }
 
                 return chain.Build(certificate);

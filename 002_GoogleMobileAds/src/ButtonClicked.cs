@@ -31,9 +31,12 @@ public class ButtonClicked : MonoBehaviour
             {
                 ParticlesController.instance.ClickedParticle();
             }
-            // The scale is stored before changing it, so ScaleBack can restore it 0.1 seconds
-            // later.
-            scaleintVal = gameObject.transform.localScale;
+            // The scale is stored before changing it, unless a ScaleBack is still due, so ScaleBack
+            // can restore it 0.1 seconds later.
+            if (!IsInvoking(nameof(ScaleBack)))
+            {
+                scaleintVal = gameObject.transform.localScale;
+            }
             Invoke(nameof(ScaleBack), 0.1f);
             transform.localScale = scale;
             if (IndicatorOff != null)

@@ -143,10 +143,30 @@ public class Draging : MonoBehaviour
 
     /// <summary>
     /// Undoes the held state if the object is disabled mid-drag, such as by a drop target, so the
-    /// highlight and tween are not left stuck.
+    /// drag, look, sorting, highlight and tween are not left stuck.
     /// </summary>
     private void OnDisable()
     {
+        if (check)
+        {
+            check = false;
+
+            if (spriteToChange.Length != 0)
+            {
+                GetComponent<SpriteRenderer>().sprite = spriteToChange[0];
+            }
+
+            if (clickOff != null)
+            {
+                clickOff.SetActive(true);
+            }
+
+            if (changeSorting == true)
+            {
+                GetComponent<SpriteRenderer>().sortingOrder = initlsort;
+            }
+        }
+
         if (clickOn != null)
         {
             clickOn.SetActive(false);

@@ -24,14 +24,14 @@ public class SOUNDBTN : MonoBehaviour
     /// <summary>
     /// Only the flag and the global listener volume change, so every source is muted at once.
     /// </summary>
-    void SoundOff()
+    public void SoundOff()
     {
         val = 0;
         AudioListener.volume = 0;
         soundOffBtn.SetActive(true);
         soundOnBtn.SetActive(false);
     }
-    void SoundOn()
+    public void SoundOn()
     {
         val = 1;
         AudioListener.volume = 1;

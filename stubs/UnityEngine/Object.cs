@@ -221,6 +221,11 @@ namespace UnityEngine
             Engine.invokes.Add((this, methodName, Time.time + time));
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Any(i => i.owner == this && i.method == methodName);
+        }
+
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);
