@@ -8,7 +8,7 @@ public class ActiveGameObject : MonoBehaviour
     public float _delay = 0;
     public GameObject objActive;
 
-    private void DelaYWork()
+    private void DelayWork()
     {
         objActive.SetActive(true);
     }
@@ -17,7 +17,7 @@ public class ActiveGameObject : MonoBehaviour
     void OnEnable()
     {
         // Each enable schedules another activation after _delay seconds.
-        Invoke("DelaYWork", _delay);
+        Invoke("DelayWork", _delay);
     }
     // Update is called once per frame
     void Update()

@@ -12,7 +12,7 @@ public class Draging : MonoBehaviour
     /// </summary>
     public float moveAway;
 
-    Vector3 Initial_posoition;
+    Vector3 initialPosition;
 
     Vector2 offset;
 
@@ -33,7 +33,7 @@ public class Draging : MonoBehaviour
 
     public bool hasParticles;
 
-    int initlsort;
+    int initialSortingOrder;
 
     // Update is called once per frame
     void Update()
@@ -65,7 +65,7 @@ public class Draging : MonoBehaviour
 
                     // Captured at grab time, so release returns the object to where it was picked
                     // up, not to its scene start.
-                    Initial_posoition = this.transform.position;
+                    initialPosition = this.transform.position;
 
                     if (clickOff != null)
                     {
@@ -76,7 +76,7 @@ public class Draging : MonoBehaviour
                     {
                         // The original order is saved before raising it so release can restore it
                         // exactly.
-                        initlsort = GetComponent<SpriteRenderer>().sortingOrder;
+                        initialSortingOrder = GetComponent<SpriteRenderer>().sortingOrder;
                         GetComponent<SpriteRenderer>().sortingOrder = sortingLayer;
                     }
 
@@ -110,7 +110,7 @@ public class Draging : MonoBehaviour
 
                     // Snapping back happens even after a successful drop; drop targets usually
                     // hide or disable the object first.
-                    this.transform.position = Initial_posoition;
+                    this.transform.position = initialPosition;
 
                     if (spriteToChange.Length != 0)
                     {
@@ -124,7 +124,7 @@ public class Draging : MonoBehaviour
 
                     if (changeSorting == true)
                     {
-                        GetComponent<SpriteRenderer>().sortingOrder = initlsort;
+                        GetComponent<SpriteRenderer>().sortingOrder = initialSortingOrder;
                     }
 
                     if (clickOn != null)
@@ -163,7 +163,7 @@ public class Draging : MonoBehaviour
 
             if (changeSorting == true)
             {
-                GetComponent<SpriteRenderer>().sortingOrder = initlsort;
+                GetComponent<SpriteRenderer>().sortingOrder = initialSortingOrder;
             }
         }
 

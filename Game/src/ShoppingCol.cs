@@ -18,9 +18,9 @@ public class ShoppingCol : MonoBehaviour
     void Start()
     {
         // Stops the walking animation three seconds in, once the intro walk is done.
-        Invoke("DD", 3);
+        Invoke("StopWalking", 3);
     }
-    void DD()
+    void StopWalking()
     {
         girl.enabled = false;
         girl.GetComponent<PlaySound>().StopSound();
@@ -28,16 +28,16 @@ public class ShoppingCol : MonoBehaviour
         girl.GetComponent<SpriteRenderer>().sprite = legchild;
         momy.GetComponent<SpriteRenderer>().sprite = legmom;
     }
-    void MM()
+    void StartWalking()
     {
         girl.GetComponent<PlaySound>().looper();
         girl.enabled = true;
         momy.enabled = true;
-        // Cart and camera move for the same three seconds, so the DD call below halts the walk
-        // exactly as they arrive.
+        // Cart and camera move for the same three seconds, so the StopWalking call below halts the
+        // walk exactly as they arrive.
         iTween.MoveTo(cart, iTween.Hash("x", 3.8f, "time", 3.0f, "easetype", iTween.EaseType.linear));
         iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", 3.3f, "time", 3.0f, "easetype", iTween.EaseType.linear));
-        Invoke("DD", 3);
+        Invoke("StopWalking", 3);
     }
     void OnTriggerEnter2D(Collider2D collision)
     {
@@ -64,7 +64,7 @@ public class ShoppingCol : MonoBehaviour
         if(isNotRainbow)
         {
             if (val == 3)
-                Invoke("MM", 1);
+                Invoke("StartWalking", 1);
             // Outside rainbow mode only one colour and one bowl may be taken, so the rest of that
             // group is frozen.
             if (collision.name.Contains("color"))
@@ -90,7 +90,7 @@ public class ShoppingCol : MonoBehaviour
         if(!isNotRainbow)
         {
             if (val == 3)
-                Invoke("MM", 1);
+                Invoke("StartWalking", 1);
             if (collision.name.Contains("bowl"))
             {
                 for (int i = 0; i < bowls.childCount; i++)

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SwipingAnim : MonoBehaviour
 {
-    Vector2 Initial_posoition, movepos, offset;
+    Vector2 initialPosition, movepos, offset;
     public float moveAway;
     bool check;
     public GameObject clickOff;
@@ -13,13 +13,13 @@ public class SwipingAnim : MonoBehaviour
     int val;
     float difval;
     public bool swipeup, swipedown;
-    bool checkshaska;
+    bool fullyStretched;
     void Update()
     {
         if (Utility.getTouched_Phase2D() == TouchPhase.Began && Utility.isClicked_2D(GetComponent<BoxCollider2D>()))
         {
             movepos = Utility.getPositionVector2();
-            Initial_posoition = Utility.getPositionVector2();
+            initialPosition = Utility.getPositionVector2();
             check = true;
             if(clickOff != null)
             {
@@ -35,13 +35,13 @@ public class SwipingAnim : MonoBehaviour
                 // the turn.
                 if (!swipeup && !swipedown || !swipeup && swipedown)
                 {
-                    Initial_posoition = Utility.getPositionVector2();
+                    initialPosition = Utility.getPositionVector2();
                 }
                  swipeup = true;
                 swipedown = false;
                 // The cast to int drops the fraction, so a frame changes only after at least two
                 // world units of travel.
-                if(Mathf.Abs((int)(Initial_posoition.y - Utility.getPositionVector2().y)) > 1)
+                if(Mathf.Abs((int)(initialPosition.y - Utility.getPositionVector2().y)) > 1)
                 {
                     SoundManager.instance.playSpecificPlayer(SoundName.strechSlime);
                     // The sprite is read before val changes, so imgs needs at least five entries,
@@ -51,11 +51,11 @@ public class SwipingAnim : MonoBehaviour
                     if (val >= 4)
                         val = 4;
 
-                    // checkshaska makes the particles fire once on reaching full stretch and once
+                    // fullyStretched makes the particles fire once on reaching full stretch and once
                     // on returning to 0, not on every frame.
-                    if (!checkshaska && val == 4)
+                    if (!fullyStretched && val == 4)
                     {
-                        checkshaska = true;
+                        fullyStretched = true;
                         ParticlesController.instance.CollisonDoneParticle();
                     }
                 }
@@ -65,11 +65,11 @@ public class SwipingAnim : MonoBehaviour
             {
                 if (!swipeup && !swipedown || swipeup && !swipedown)
                 {
-                    Initial_posoition = Utility.getPositionVector2();
+                    initialPosition = Utility.getPositionVector2();
                 }
                  swipedown = true;
                 swipeup = false;
-                if (Mathf.Abs((int)(Initial_posoition.y - Utility.getPositionVector2().y)) > 1)
+                if (Mathf.Abs((int)(initialPosition.y - Utility.getPositionVector2().y)) > 1)
                 {
                     SoundManager.instance.playSpecificPlayer(SoundName.strechSlime);
                     GetComponent<SpriteRenderer>().sprite = imgs[val];
@@ -77,9 +77,9 @@ public class SwipingAnim : MonoBehaviour
                     if (val <= 0)
                         val = 0;
 
-                    if(checkshaska && val == 0)
+                    if(fullyStretched && val == 0)
                     {
-                        checkshaska = false;
+                        fullyStretched = false;
                         ParticlesController.instance.CollisonDoneParticle();
                     }
                 }

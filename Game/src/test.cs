@@ -80,7 +80,7 @@ public class test : MonoBehaviour
 		// This placement name must match the one passed to Show below.
 		if (Advertisement.IsReady("rewardedVideo"))
 		{
-			var options = new ShowOptions { resultCallback = AdCallbackhanler };
+			var options = new ShowOptions { resultCallback = AdCallbackHandler };
 			Advertisement.Show("rewardedVideo", options);
 		}
 	}
@@ -106,7 +106,7 @@ public class test : MonoBehaviour
 	/// <summary>
 	/// Only logs the result and grants no reward.
 	/// </summary>
-	private void AdCallbackhanler(ShowResult result)
+	private void AdCallbackHandler(ShowResult result)
 	{
 		switch (result)
 		{
