@@ -86,7 +86,7 @@ namespace Fabric.Internal.Editor.Net
             chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
 
             String requestHost = (sender as WebRequest).RequestUri.DnsSafeHost;
-            String commonName = certificate.GetNameInfo(X509NameType.DnsName, false).ToString();
+            String commonName = certificate.GetNameInfo(X509NameType.DnsName, false);
 
             if (!ValidCommonNames.Contains(commonName))
             {

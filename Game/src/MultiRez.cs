@@ -17,8 +17,8 @@ public class MultiRez : MonoBehaviour
     void Start()
     {
 
-        float aspectP = (float)Screen.width / (float)Screen.height;
-        aspectP = ((float)System.Math.Round((double)aspectP, 2));
+        float aspectP = (float)Screen.width / Screen.height;
+        aspectP = (float)System.Math.Round(aspectP, 2);
 
         // Narrower screens, such as 4:3 at 1.33, keep the 4.7 size; below 1.3 the camera also
         // shifts right by 0.65.

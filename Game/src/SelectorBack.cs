@@ -49,13 +49,13 @@ public class SelectorBack : MonoBehaviour
     public void SceneReload1()
     {
         valReload = 1;
-        SceneManager.LoadScene("" + SceneManager.GetActiveScene().name);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public void SceneReload2()
     {
         valReload = 0;
-        SceneManager.LoadScene("" + SceneManager.GetActiveScene().name);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     public void TypeSelector(int val)
