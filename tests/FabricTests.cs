@@ -10,7 +10,7 @@ using System.Text;
 using Fabric.Internal.Editor.Net;
 using Xunit;
 
-// Jobs F1 and F2: installing the packaged roots, and requests under Fabric's TLS checks.
+// Installing the packaged roots, and requests under Fabric's TLS checks.
 public class FabricTests
 {
     static readonly string[] Names = { "DigiCertHighAssuranceEVRootCA", "GeoTrustGlobalCA", "GlobalSignRootCAR2" };

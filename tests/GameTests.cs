@@ -6,7 +6,7 @@ using Xunit;
 using static UnityEngine.TouchPhase;
 using static World;
 
-// Jobs G7-G12: sounds, particles, moving between scenes, saved choices, decorating, timed animations.
+// Sounds, particles, moving between scenes, saved choices, decorating, timed animations.
 public class SceneTests
 {
     static string Scene() => SceneManager.GetActiveScene().name;
@@ -195,7 +195,7 @@ public class SceneTests
     }
 }
 
-// Jobs G13-G18: dialogue, scratching, stretching, screen fit, ad test buttons, rewarded video prompt.
+// Dialogue, scratching, stretching, screen fit, ad test buttons, rewarded video prompt.
 public class PlayTests
 {
     [Fact]

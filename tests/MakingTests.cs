@@ -4,7 +4,7 @@ using Xunit;
 using static UnityEngine.TouchPhase;
 using static World;
 
-// Jobs G1-G6: drag, parts into the bowl, colour onto the slime, swap and pony targets, shopping, buttons.
+// Drag, parts into the bowl, colour onto the slime, swap and pony targets, shopping, buttons.
 public class MakingTests
 {
     [Fact]
