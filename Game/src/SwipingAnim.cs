@@ -5,13 +5,12 @@ using UnityEngine;
 /// </summary>
 public class SwipingAnim : MonoBehaviour
 {
-    Vector2 initialPosition, movepos, offset;
+    Vector2 initialPosition, movepos;
     public float moveAway;
     bool check;
     public GameObject clickOff;
     public Sprite[] imgs;
     int val;
-    float difval;
     public bool swipeup, swipedown;
     bool fullyStretched;
     void Update()
